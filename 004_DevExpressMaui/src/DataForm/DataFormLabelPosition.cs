@@ -1,0 +1,7 @@
+namespace DevExpress.Maui.DataForm {
+    public enum DataFormLabelPosition {
+        Left,
+        Right,
+        Top
+    }
+}

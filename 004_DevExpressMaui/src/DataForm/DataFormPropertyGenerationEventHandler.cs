@@ -1,0 +1,3 @@
+namespace DevExpress.Maui.DataForm {
+    public delegate void DataFormPropertyGenerationEventHandler(object sender, DataFormPropertyGenerationEventArgs e);
+}

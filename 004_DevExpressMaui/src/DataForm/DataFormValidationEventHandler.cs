@@ -1,0 +1,3 @@
+namespace DevExpress.Maui.DataForm {
+    public delegate void DataFormValidationEventHandler(object sender, DataFormValidationEventArgs e);
+}

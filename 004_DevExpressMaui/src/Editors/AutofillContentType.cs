@@ -1,0 +1,52 @@
+namespace DevExpress.Maui.Editors {
+    /// <summary>
+    /// Members prefixed Android or IOS name autofill hints meaningful on only that platform;
+    /// unprefixed ones apply to both.
+    /// </summary>
+    public enum AutofillContentType {
+        None,
+        Username,
+        EmailAddress,
+        CreditCardNumber,
+        Name,
+        MiddleName,
+        FamilyName,
+        GivenName,
+        NamePrefix,
+        NameSuffix,
+        PhoneNumber,
+        OneTimeCode,
+        PostalCode,
+        AddressStreet,
+        AddressCity,
+        AddressState,
+        AddressCountry,
+        AndroidBirthDate,
+        AndroidBirthDay,
+        AndroidBirthMonth,
+        AndroidBirthYear,
+        AndroidCreditCardExpirationDate,
+        AndroidCreditCardExpirationDay,
+        AndroidCreditCardExpirationMonth,
+        AndroidCreditCardExpirationYear,
+        AndroidCreditCardSecurityCode,
+        AndroidGender,
+        AndroidNewUsername,
+        AndroidMiddleNameInitial,
+        AndroidPhoneCountryCode,
+        AndroidPhoneNational,
+        AndroidPhoneNumberDevice,
+        AndroidAddress,
+        AndroidAddressExtendedAddress,
+        AndroidAddressExtendedPostalCode,
+        IOSAddressCityAndState,
+        IOSAddressStreetLine1,
+        IOSAddressStreetLine2,
+        IOSAddressSublocality,
+        IOSJobTitle,
+        IOSLocation,
+        IOSNickname,
+        IOSOrganizationName,
+        IOSUrl
+    }
+}

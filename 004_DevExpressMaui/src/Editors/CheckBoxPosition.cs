@@ -1,0 +1,8 @@
+namespace DevExpress.Maui.Editors {
+    public enum CheckBoxPosition {
+        Start,
+        Top,
+        End,
+        Bottom
+    }
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.Maui.Editors {
+    internal enum CheckEditIconType {
+        Checked,
+        Unchecked,
+        Indeterminate,
+    }
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.Maui.Editors {
+    public delegate void ChipEventHandler(object sender, ChipEventArgs e);
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.Maui.Editors {
+    public delegate void ChipGenerationEventHandler(object sender, ChipGenerationEventArgs e);
+}

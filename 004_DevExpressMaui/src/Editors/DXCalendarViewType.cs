@@ -1,0 +1,7 @@
+namespace DevExpress.Maui.Editors {
+    public enum DXCalendarViewType {
+        Month,
+        Year,
+        Decade
+    }
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.Maui.Editors {
+    public enum DateAutofillContentType {
+        None,
+        AndroidBirthDate,
+        AndroidCreditCardExpirationDate,
+    }
+}

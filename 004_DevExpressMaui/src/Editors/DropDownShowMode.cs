@@ -1,0 +1,8 @@
+namespace DevExpress.Maui.Editors {
+    public enum DropDownShowMode {
+        Page,
+        Popup,
+        BottomSheet,
+        DropDown
+    }
+}

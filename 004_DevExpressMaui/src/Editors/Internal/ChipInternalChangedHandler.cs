@@ -1,0 +1,3 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal delegate void InternalChipChangedHandler(object sender, InternalChipChangedEventArgs e);
+}

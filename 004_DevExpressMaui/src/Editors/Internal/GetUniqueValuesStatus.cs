@@ -1,0 +1,6 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal enum GetUniqueValuesStatus {
+        Start,
+        End
+    }
+}

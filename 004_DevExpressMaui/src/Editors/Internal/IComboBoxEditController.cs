@@ -1,0 +1,5 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal interface IComboBoxEditController : IItemsController {
+        bool SendFilterItemEvent(object item, string constraint);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal interface IDateEditController : IEditController {
+        bool SendDateIconClicked();
+        bool HasDateIconClickedHandler { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal interface IItemsController : IEditController {
+        bool IsDropDownItemPaddingSet();
+    }
+}

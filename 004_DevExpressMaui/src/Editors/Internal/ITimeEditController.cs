@@ -1,0 +1,6 @@
+namespace DevExpress.Maui.Editors.Internal {
+    internal interface ITimeEditController : IEditController {
+        bool SendTimeIconClicked();
+        bool HasTimeIconClickedHandler { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DevExpress.Maui.Editors {
+    public enum OverflowMode {
+        None,
+        LimitInput,
+    }
+}

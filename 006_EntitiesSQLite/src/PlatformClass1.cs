@@ -1,0 +1,11 @@
+using SQLite;
+
+namespace EntitiesSQLite
+{
+    /// <summary>
+    /// Empty class with no properties.
+    /// </summary>
+    public class PlatformClass1
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace Core.String
+{
+    public static class CleanWord
+    {
+        public static string Clean_CR_LF(this string value)
+        {
+            // Null passes through unchanged, so callers can chain this on possibly null text
+            // without a guard.
+            if (value is null) return value;
+            // Only CR, LF and tab are removed; other whitespace stays. Example: "a\r\nb\tc"
+            // becomes "abc".
+            var _regPatternDes = @"\r" + "|" + @"\n" +"|" + @"\t";
+            var tmp = Regex.Replace(value, _regPatternDes, "");
+            return tmp;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using DataAccess;
+using Entities;
+using System;
+using System.Linq;
+
+namespace Repositories
+{
+	public class TerminalRepo : Repository<Terminal>
+	{
+		DataLinkGeneric<Terminal> DataLink;
+
+		public TerminalRepo()
+		{
+			DataLink = new DataLinkGeneric<Terminal>();
+		}
+
+		public Terminal GetTerminal()
+		{
+			string sql = "SELECT TERMINAL as [Name], GROUPE as [Group], LIBELLE as [Label], NEEDUPDATE as NeedUpdate," +
+				" MAXPAL as MaxPal, NUM as Number FROM GPTERMINAUX WHERE TERMINAL = '" + Environment.MachineName + "' ";
+
+			var res = DataLink.ReadTable(sql);
+
+			return res.FirstOrDefault();
+		}
+
+		public string GetMaxPal(int TeminalNumber)
+		{
+			string result;
+
+			string sql = $@"SELECT MAX(PALETTE) MaxPal FROM (SELECT PALETTE FROM GSMVT WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT PALETTE FROM GCLG_PALETTE WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT MAXPAL FROM GPTERMINAUX WHERE LEN(MAXPAL)=10 AND LEFT(MAXPAL,1)='{TeminalNumber}') R";
+
+			result = DataLink.ReadUniqueData(sql, false, true).MaxPal;
+
+			return result;
+		}
+
+		public bool UpdateNumberPalette(string numberPalette)
+		{
+			string sql = $"UPDATE GPTERMINAUX SET MAXPAL = '{numberPalette?.Replace("'", "''")}' WHERE TERMINAL = '{Environment.MachineName}' ";
+
+			return DataLink.ExecuteQueryToSqlServer(sql);
+		}
+	}
+}

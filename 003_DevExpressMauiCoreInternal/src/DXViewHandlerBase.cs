@@ -30,6 +30,14 @@ namespace DevExpress.Maui.Core.Internal {
 			base.DisconnectHandler(platformView);
 		}
 		protected abstract void UnInit([NotNull] object pView);
-		protected void RecreatePlatformView() => throw new InvalidOperationException("TODO: RecreatePlatformView");
+		/// <summary>
+		/// Disconnects and sets the same virtual view again, so MAUI creates a new platform view and
+		/// InitOnVirtualViewChanged runs afresh.
+		/// </summary>
+		protected void RecreatePlatformView() {
+			var view = VirtualView;
+			((IElementHandler)this).DisconnectHandler();
+			SetVirtualView(view);
+		}
 	}
 }

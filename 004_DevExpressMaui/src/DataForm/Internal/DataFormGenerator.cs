@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using DevExpress.Data.Helpers;
 using Microsoft.Maui.Controls;
 
 namespace DevExpress.Maui.DataForm.Internal {

@@ -3,6 +3,7 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls;
 using System.Linq;
 using System.Collections.ObjectModel;
+using DevExpress.Maui.Core.Internal;
 #nullable enable
 namespace DevExpress.Maui.Core {
 	public partial class DXVirtualItemPanel : DXViewBase, IDXScrollInfo {
@@ -143,6 +144,17 @@ namespace DevExpress.Maui.Core {
 		}
 		protected override void ArrangeCore(Rect bounds) {
 			layout.ArrangeChildren(bounds.Size);
+		}
+		/// <summary>
+		/// Keeps the offset within 0 … extent − viewport on each axis, so that a shrunk list or a
+		/// larger viewport never leaves the panel scrolled past its end.
+		/// </summary>
+		void CorrectOffsetIfNeeded() {
+			var corrected = new Point(Math.Min(Offset.X, Math.Max(0, ExtentWidth - ViewportWidth)), Math.Min(Offset.Y, Math.Max(0, ExtentHeight - ViewportHeight)));
+			if(corrected == Offset)
+				return;
+			Offset = corrected;
+			layout.Measure(ViewportWidth, ViewportHeight);
 		}
 		void OnOrientationChanged() {
 			// The false argument keeps the panel's views and only resets the layout state, unlike

@@ -121,22 +121,22 @@ namespace DevExpress.Maui.Core {
         double Length(int index) => (lengths.TryGetValue(index, out var l) ? l : lengths.Values.FirstOrDefault()) * scale;
         double Position(int index) => Enumerable.Range(0, index).Sum(Length);
 
+        bool MeetsViewport(double position, int index) =>
+            position < Start + viewport && (position + Length(index) > Start || Length(index) == 0);
         public Size Measure(double width, double height) {
             viewport = IsVertical ? height : width;
-            var old = VisibleElements.Items.ToList();
+            var kept = VisibleElements.Items.ToList();
+            foreach(var element in kept.Where(x => x.Index >= ItemsCount || !MeetsViewport(Position(x.Index), x.Index)).ToList()) {
+                kept.Remove(element);
+                element.View.IsVisible = false;
+                recycled.Add(element);
+            }
             VisibleElements = new(16);
             double position = 0;
             for(int i = 0; i < ItemsCount; i++) {
-                if(position < Start + viewport && (position + Length(i) > Start || Length(i) == 0)) {
-                    var element = old.FirstOrDefault(x => x.Index == i) ?? Realise(i);
-                    old.Remove(element);
-                    VisibleElements.AddToEnd(element);
-                }
+                if(MeetsViewport(position, i))
+                    VisibleElements.AddToEnd(kept.FirstOrDefault(x => x.Index == i) ?? Realise(i));
                 position += Length(i);
-            }
-            foreach(var element in old) {
-                element.View.IsVisible = false;
-                recycled.Add(element);
             }
             return IsVertical ? new Size(width, position) : new Size(position, height);
         }

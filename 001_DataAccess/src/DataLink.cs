@@ -60,10 +60,9 @@ public class DataLink
     {
         get
         {
-            // Captures the text between "Data Source=" and the next semicolon; a Data Source
-            // written as the last entry with no trailing semicolon does not match and yields an
-            // empty string.
-            Regex regex = new(@"Data Source=([^;]*);");
+            // Captures the text between "Data Source=" and the next semicolon or the end, so a
+            // Data Source written as the last entry is found too.
+            Regex regex = new(@"Data Source=([^;]*)");
             var matches = regex.Matches(ConnectionString);
             if (matches.Count > 0)
                 return matches.First().Groups.Values.Last().Value;

@@ -44,15 +44,7 @@ static class Erp
         command.CommandText = sql;
         for (int i = 0; i < values.Length; i++)
             command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-        using var reader = command.ExecuteReader();
-        var rows = new List<object[]>();
-        while (reader.Read())
-        {
-            var row = new object[reader.FieldCount];
-            reader.GetValues(row);
-            rows.Add(row);
-        }
-        return rows;
+        return TSqlBatch.Read(command);
     }
 
     public static void Clear(params string[] tables)

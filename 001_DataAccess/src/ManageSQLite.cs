@@ -58,6 +58,7 @@ namespace DataAccess
             // and DeletePendingData rely on.
             db.CreateTable<EntitiesSQLite.SPQUERY>();
             db.CreateTable<EntitiesSQLite.TypeOfTask>();
+            db.CreateTable<EntitiesSQLite.GCTierstb>();
             db.CreateTable<Ticking>();
             db.CreateTable<Absence>();
             // This flag is set only here. Until Initialization runs, RecordPendingDataCount
@@ -77,6 +78,7 @@ namespace DataAccess
             // The pending query table is left out here so that queued queries survive a reset and
             // can still be sent after the other tables are recreated.
             db.DropTable<EntitiesSQLite.TypeOfTask>();
+            db.DropTable<EntitiesSQLite.GCTierstb>();
             db.DropTable<Ticking>();
             db.DropTable<Absence>();
         }

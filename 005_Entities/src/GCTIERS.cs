@@ -116,6 +116,7 @@ namespace Entities
         public bool? SPBF { get; set; }
         public bool? SPPAUSEAUTO { get; set; } = null!;
         public bool? AUTORISATION_MVT_STOCK { get; set; }
+        public bool? AUTORISATION_LISTING { get; set; }
 
        
     }

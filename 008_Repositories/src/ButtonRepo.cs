@@ -17,7 +17,7 @@ namespace Repositories
         public List<EntitiesSQLite.Button> GetButtons()
         {
             List<EntitiesSQLite.Button> Buttons = new List<EntitiesSQLite.Button>();
-            var Query = "SELECT [CB], [LIBELLE], SITE_ENTREPRISE FROM [PECBINFOS] WHERE TYPE='Improductif' AND ISBUTTON=1 ORDER BY BUTTONTRI";
+            var Query = "SELECT [CB], [LIBELLE], [BUTTONTRI], SITE_ENTREPRISE FROM [PECBINFOS] WHERE TYPE='Improductif' AND ISBUTTON=1 ORDER BY BUTTONTRI";
             List<PECBINFOS> SQLButtons = DataLink.ReadTable(Query);
 
             if (SQLButtons == null)

@@ -42,7 +42,7 @@ namespace Repositories
 
         public decimal GetQuantityStock(string palette)
         {
-            string Query = "SELECT SUM(QTE_UN_STOCK) FROM GSMVT WHERE PALETTE = '" + Helper.EscapeSql(palette) + "' ";
+            string Query = "SELECT SUM(QTE_UN_STOCK) QuantityStock FROM GSMVT WHERE PALETTE = '" + Helper.EscapeSql(palette) + "' ";
             MouvementStock mouvementStock = DataLink.ReadUniqueData(Query, false, true);
             return mouvementStock.QuantityStock;
         }

@@ -68,8 +68,8 @@ namespace Repositories
         {
             // Returns the launch number of the newest panel batch that is neither paused nor done.
             // The rows are ordered by DTCREATION DESC, so a single-row read gets the most recent
-            // one. There is a non-breaking space before AND in the query text.
-            string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL)\u00A0AND PROVENANCE = 'PANNEAUX' ORDER BY DTCREATION DESC";
+            // one.
+            string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL) AND PROVENANCE = 'PANNEAUX' ORDER BY DTCREATION DESC";
             SPLOTSCIAGE NoLNC = null;
             try
             {
@@ -99,7 +99,7 @@ namespace Repositories
         public Guid? GetActualLaunchNumberSawing()
         {
             // Same as the panel lookup, but for batches whose PROVENANCE is 'SCIAGE'.
-            string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL)\u00A0AND PROVENANCE = 'SCIAGE' ORDER BY DTCREATION DESC";
+            string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL) AND PROVENANCE = 'SCIAGE' ORDER BY DTCREATION DESC";
             SPLOTSCIAGE NoLNC = null;
             try
             {
@@ -193,15 +193,15 @@ namespace Repositories
 
         public List<SPLOTSCIAGE> GetPaletteForLaunchNumberPanel(string numberLaunch)
         {
-            // DONE = NULL is never true in SQL, so rows with a null DONE are not returned here.
-            // DTCREATION comes back as a French-formatted string.
-            string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE = NULL) AND PROVENANCE = 'PANNEAUX' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
+            // Rows whose DONE is 0 or null are open. DTCREATION comes back as a French-formatted
+            // string.
+            string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'PANNEAUX' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
             var read = DataLink.ReadTable(sql);
             return read;
         }
         public List<SPLOTSCIAGE> GetPaletteForLaunchNumberSawing(string numberLaunch)
         {
-            string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE = NULL) AND PROVENANCE = 'SCIAGE' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
+            string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'SCIAGE' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
             var read = DataLink.ReadTable(sql);
             return read;
         }

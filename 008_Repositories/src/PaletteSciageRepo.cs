@@ -15,9 +15,9 @@ namespace Repositories
         }
         public List<PaletteSciage> GetPaletteSciagesForLaucher(string numberOfLauncher)
         {
-            // Returns every pallet of the launch, paused or not, with the columns named as in the
-            // table.
-            string sql = "SELECT PALETTE, PAUSE, DONE, SECTIO, ARTICLE, LONGUEUR, LARGEUR, EPAISSEUR, NBPAL, NOLNC, NOMBRE FROM SPPALETTESCIAGE WHERE NOLNC ='" + numberOfLauncher?.Replace("'", "''") + "'";
+            // Returns every pallet of the launch, paused or not, with the columns aliased to the
+            // PaletteSciage property names.
+            string sql = "SELECT PALETTE AS NumberPalette, PAUSE AS [Break], DONE AS Done, SECTIO AS Section, ARTICLE AS Product, LONGUEUR AS Length, LARGEUR AS Width, EPAISSEUR AS Tickness, NBPAL AS QuantityPallet, NOLNC AS NumberLauching, NOMBRE AS Number FROM SPPALETTESCIAGE WHERE NOLNC ='" + numberOfLauncher?.Replace("'", "''") + "'";
             
             var read = DataLink.ReadTable(sql);
             return read;

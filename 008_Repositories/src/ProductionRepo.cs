@@ -137,9 +137,8 @@ namespace Repositories
             // Calls the stored procedure, passing the same value for both parameters.
             string sql = $"SPPointeuseFicheSuiveuse '{value?.Replace("'", "''")}', '{value?.Replace("'", "''")}'";
             List<SPFiche_SUIVEUSE> read = DataLink.ReadTable(sql);
-            // The second OrderBy replaces the first ordering instead of refining it, so the rows
-            // end up sorted by ARBO text only.
-            return read == null ? null : read.OrderBy(x => x.ARBO.Length).OrderBy(x => x.ARBO).ToList();
+            // Sorted by ARBO length, then by ARBO text.
+            return read == null ? null : read.OrderBy(x => x.ARBO.Length).ThenBy(x => x.ARBO).ToList();
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ public sealed partial class TSqlBatch : IDisposable
             statement.RemoveRange(first, 2);
         }
         var used = statement.Where((x, i) => i > 0 && statement[i - 1].Name is "FROM" or "JOIN" or "INTO" or "UPDATE")
-            .Select(x => x.Name).Where(tables.ContainsKey).Distinct().ToList();
+            .Select(x => x.Name).Where(x => x != null && tables.ContainsKey(x)).Distinct().ToList();
 
         using var command = connection.CreateCommand();
         command.CommandText = string.Join(" ", Rewrite(statement).Select(Emit)) + limit;

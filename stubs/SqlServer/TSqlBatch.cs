@@ -138,10 +138,7 @@ public sealed partial class TSqlBatch : IDisposable
         var columns = new List<SqlColumn>();
         for (int i = 0; i < reader.FieldCount; i++)
         {
-            string name = reader.GetName(i);
-            string type = Lookup(used, name);
-            if (!byName)
-                (name, type) = Describe(items[i], used);
+            var (name, type) = byName ? (reader.GetName(i), Lookup(used, reader.GetName(i))) : Describe(items[i], used);
             columns.Add(Column(name, type, rows.Select(x => x[i])));
         }
         return new SqlResult(columns, rows, rows.Count);

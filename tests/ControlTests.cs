@@ -85,7 +85,7 @@ public class ControlTests
         {
             ItemsCount = 100,
             ItemGetter = i => (i, 0),
-            ViewFactory = _ => new Label { HeightRequest = 50 },
+            ViewFactory = _ => new Label { HeightRequest = 50, WidthRequest = 100 },
             ViewBinding = (view, item) => view.BindingContext = item,
         };
         IDXScrollInfo scroll = panel;
@@ -114,6 +114,11 @@ public class ControlTests
         panel.Measure(300, 200);
         Assert.Equal(300, scroll.OffsetY);
         Assert.Equal([3, 4], Realised(panel));
+
+        panel.IsVertical = false;
+        panel.Measure(300, 200);
+        Assert.Equal([0, 1], Realised(panel));
+        Assert.Equal(1000, scroll.ExtentWidth);
 
         panel.Clear();
         Assert.Empty(panel.Children);

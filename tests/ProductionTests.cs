@@ -106,11 +106,12 @@ public class ProductionTests
     {
         Erp.Connect();
         Erp.Clear("SPLOTSCIAGE", "SPPALETTESCIAGE");
-        Erp.Sql("INSERT INTO SPLOTSCIAGE (PALETTE, NOLNC, PAUSE, PROVENANCE) VALUES ('P1', 'N1', 1, 'SCIAGE'), ('P2', 'N2', 0, 'SCIAGE')");
+        Erp.Sql("INSERT INTO SPLOTSCIAGE (PALETTE, NOLNC, PAUSE, PROVENANCE) VALUES ('P1', 'N1', 1, 'SCIAGE'), ('P3', 'N1', 1, 'SCIAGE'), ('P2', 'N2', 0, 'SCIAGE')");
         Erp.Sql("INSERT INTO SPPALETTESCIAGE (PALETTE, NOLNC, PAUSE, SECTIO) VALUES ('S1', 'N1', 1, '27x200'), ('S2', 'N1', 1, '27x150'), ('S3', 'N2', 1, '27x100')");
 
         var lot = Assert.Single(new PaletteRepo().GetLotBreak());
-        Assert.Equal(("P1|P1", "N1"), (lot.PALETTE, lot.NOLNC));
+        Assert.Equal("N1", lot.NOLNC);
+        Assert.Equal(["P1", "P3"], lot.PALETTE.Split('|').Order());
         Assert.StartsWith(" - ", lot.SECTIO);
         Assert.Equal(["27x150", "27x200"], lot.SECTIO[3..].Split('\n').Order());
     }

@@ -227,9 +227,9 @@ namespace Repositories
 
         public List<SPLOTSCIAGE> GetLotBreak()
         {
-            // One row per paused, unfinished sawing launch. ConcatPipe joins the launch's pallets
-            // with '|' and puts its sections one per line.
-            string sql = "SELECT dbo.ConcatPipe(LS.PALETTE) PALETTE, REPLACE(dbo.ConcatPipe(DISTINCT PS.SECTIO),'|',CHAR(10)) SECTIO, LS.NOLNC FROM SPLOTSCIAGE LS INNER JOIN SPPALETTESCIAGE PS ON PS.NOLNC = LS.NOLNC WHERE LS.PAUSE = 1 AND (LS.DONE = 0 OR LS.DONE is null) AND PS.PAUSE = 1 AND (PS.DONE = 0 OR PS.DONE is null)  AND LS.PROVENANCE = 'SCIAGE' GROUP BY  LS.NOLNC ";
+            // One row per paused, unfinished sawing launch. ConcatPipe joins each of the launch's
+            // pallets once with '|' and puts its sections one per line.
+            string sql = "SELECT dbo.ConcatPipe(DISTINCT LS.PALETTE) PALETTE, REPLACE(dbo.ConcatPipe(DISTINCT PS.SECTIO),'|',CHAR(10)) SECTIO, LS.NOLNC FROM SPLOTSCIAGE LS INNER JOIN SPPALETTESCIAGE PS ON PS.NOLNC = LS.NOLNC WHERE LS.PAUSE = 1 AND (LS.DONE = 0 OR LS.DONE is null) AND PS.PAUSE = 1 AND (PS.DONE = 0 OR PS.DONE is null)  AND LS.PROVENANCE = 'SCIAGE' GROUP BY  LS.NOLNC ";
             var read = DataLink.ReadTable(sql);
             List<SPLOTSCIAGE> returns = new List<SPLOTSCIAGE>();
             SPLOTSCIAGE newLot;

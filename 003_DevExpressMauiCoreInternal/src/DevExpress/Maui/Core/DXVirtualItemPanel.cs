@@ -17,7 +17,7 @@ namespace DevExpress.Maui.Core {
 			get => layout.IsVertical;
 			set {
 				layout.IsVertical = value;
-				InvalidateMeasure();
+				OnOrientationChanged();
 			}
 		}
 		public int ItemsCount {

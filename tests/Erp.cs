@@ -53,6 +53,24 @@ static class Erp
             Sql($"DELETE FROM {table}");
     }
 
+    /// <summary>
+    /// Runs the calls offline with the local queue's table dropped, so that the data link can
+    /// store no write; the app's start is done again after.
+    /// </summary>
+    public static T WithNoLocalQueue<T>(Func<T> calls)
+    {
+        Host.Online = false;
+        new ManageSQLite().Database.Execute("DROP TABLE SPQUERY");
+        try
+        {
+            return calls();
+        }
+        finally
+        {
+            Connect();
+        }
+    }
+
     public static List<string> Pending() =>
         new ManageSQLite().GetRecordPendingData().Select(x => x.QUERY).ToList();
 

@@ -99,6 +99,8 @@ public class ProductionTests
         Assert.Equal("S1", Assert.Single(repo.GetPaletteForLaunchNumberSawing(sawing.ToString())).PALETTE);
         Assert.True(repo.FinishBatch(sawing.ToString()));
         Assert.Null(repo.GetActualLaunchNumberSawing());
+        Assert.Equal((false, false, false, false), Erp.WithNoLocalQueue(() => (repo.DeletePalette("S1"), repo.BreakOrNotPalette(launch.ToString(), true),
+            repo.FinishLaunch(launch.ToString(), 1, 1, 1), repo.FinishBatch(sawing.ToString()))));
     }
 
     [Fact]
@@ -139,6 +141,7 @@ public class ProductionTests
         Assert.Empty(repo.GetPaletteSciageActual("N1"));
         Assert.True(repo.DeletePalette("S1"));
         Assert.False(repo.ExistPalette("S1"));
+        Assert.Equal((false, false), Erp.WithNoLocalQueue(() => (repo.DeletePalette("S2"), repo.BreakOrNotPalette("N1", false))));
 
         Erp.Sql("INSERT INTO SPPALETTESCIAGE (NOLNC) VALUES ('N3')");
         Assert.Null(repo.GetPaletteSciageActual("N3"));
@@ -206,6 +209,7 @@ public class ProductionTests
         Assert.Equal(["S1", "S2"], repo.GetSeries().Select(x => x.Barcode).Order());
         var serie = repo.GetSerieByBarCode("S2");
         Assert.Equal(("Série 2", "F2", "CHENE27", "Chêne 27", 27m), (serie.Label, serie.FilterButton, serie.Product, serie.ProductLabel, serie.Tickness));
+        Assert.Equal("", repo.GetSerieByBarCode("X").Barcode);
         repo.InitSerieSQLite();
         Assert.Equal(2, repo.CountSerieSQLite());
     }

@@ -188,8 +188,9 @@ public class StaffTests
         var repo = new TickingRepo();
         repo.DeleteAll();
         repo.InsertAll([
-            new Ticking { Barcode = "000123", Codes = "QTE=?;451200", IsValid = true, CheckInTime = DateTime.Now.AddHours(-2) },
-            new Ticking { Barcode = "000123", Codes = "451300", IsValid = true, CheckInTime = DateTime.Now.AddHours(-1) },
+            new Ticking { Barcode = "000123", Codes = "451100", IsValid = true, CheckInTime = DateTime.Today.AddHours(-1) },
+            new Ticking { Barcode = "000123", Codes = "QTE=?;451200", IsValid = true, CheckInTime = DateTime.Today },
+            new Ticking { Barcode = "000123", Codes = "451300", IsValid = true, CheckInTime = DateTime.Now.AddSeconds(-1) },
             new Ticking { Barcode = "000123", Codes = "QTE=?;451400", IsValid = true, CheckInTime = DateTime.Now.AddHours(1) },
             new Ticking { Barcode = "000124", Codes = "QTE=?;451200", IsValid = true, CheckInTime = DateTime.Now.AddHours(-1) }]);
 

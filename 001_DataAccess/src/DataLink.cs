@@ -299,7 +299,7 @@ public class DataLink
 
 
                 CancellationToken ct = source.Token;
-                ManualResetEvent mre = new(false);
+                using ManualResetEvent mre = new(false);
                 Task task = Task.Run(async () =>
                 {
                     try

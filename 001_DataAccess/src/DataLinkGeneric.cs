@@ -65,7 +65,7 @@ public class DataLinkGeneric<T> where T : class
 
             using SqlConnection conn = new(DataLink.ConnectionString);
             DataTable dt = new();
-            SqlDataAdapter da = new(query, conn);
+            using SqlDataAdapter da = new(query, conn);
             da.Fill(dt);
             var first = ConvertData(dt).FirstOrDefault();
             conn.Close();
@@ -153,7 +153,7 @@ public class DataLinkGeneric<T> where T : class
             try
             {
                 using SqlConnection conn = new(DataLink.ConnectionString);
-                SqlCommand command = new(query, conn);
+                using SqlCommand command = new(query, conn);
                 conn.Open();
                 command.ExecuteNonQuery();
                 conn.Close();

@@ -34,8 +34,11 @@ namespace DevExpress.Maui.Core.Internal {
         }
         public void Raise(object sender, TEventArgs e) {
             // Handlers run on a snapshot outside the lock, so they can add or remove handlers
-            // while being invoked; the snapshot itself is taken without the lock.
-            var toRemoveHandlers = weakHandlers.ToList().Where(x => !Invoke(x, sender, e)).ToList();
+            // while being invoked; the snapshot itself is taken under the lock.
+            List<WeakHandler> snapshot;
+            lock(weakHandlers)
+                snapshot = weakHandlers.ToList();
+            var toRemoveHandlers = snapshot.Where(x => !Invoke(x, sender, e)).ToList();
             lock(weakHandlers)
                 toRemoveHandlers.ForEach(x => weakHandlers.Remove(x));
         }

@@ -124,16 +124,15 @@ namespace Repositories
         }
 
         /// <summary>
-        /// Removes every SPLOTSCIAGE row for this pallet code. Only an exception gives false;
-        /// deleting zero rows still gives true.
+        /// Removes every SPLOTSCIAGE row for this pallet code. An exception, or a write that the
+        /// data link drops, gives false; deleting zero rows still gives true.
         /// </summary>
         public bool DeletePalette(string barcode)
         {
             string sql = "DELETE FROM SPLOTSCIAGE WHERE PALETTE='" + barcode?.Replace("'", "''") + "'";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }
             catch (Exception err)
             {
@@ -160,8 +159,7 @@ namespace Repositories
                 $"VALUES ('{numberLaunch?.Replace("'", "''")}', '{qteML}', '{qtePM}', '{qtePC}', '{DateTime.Now}') ; ";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);
@@ -179,8 +177,7 @@ namespace Repositories
             string sql = "UPDATE SPLOTSCIAGE SET DONE = 1 WHERE NOLNC = '" + numberLaunch?.Replace("'", "''") + "';";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }
             catch (Exception err)
             {
@@ -213,8 +210,7 @@ namespace Repositories
             string sql = $"UPDATE SPLOTSCIAGE SET PAUSE = '{IsBreak}' WHERE NOLNC='{numberLaunch?.Replace("'", "''")}'";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);

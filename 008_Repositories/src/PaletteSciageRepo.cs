@@ -64,8 +64,7 @@ namespace Repositories
             string sql = "DELETE FROM SPPALETTESCIAGE WHERE PALETTE='" + barcode?.Replace("'", "''") + "'";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }catch (Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);
@@ -81,8 +80,7 @@ namespace Repositories
             string sql = $"UPDATE SPPALETTESCIAGE SET PAUSE = '{IsBreak}' WHERE NOLNC='{numberLaunch?.Replace("'", "''")}'";
             try
             {
-                DataLink.ExecuteQueryToSqlServer(sql);
-                return true;
+                return DataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);

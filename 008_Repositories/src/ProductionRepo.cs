@@ -42,12 +42,15 @@ namespace Repositories
         public List<EntitiesSQLite.Production> GetProduction(List<string> values)
         {
             List<EntitiesSQLite.Production> ListReturn = new List<EntitiesSQLite.Production>();
-            // Builds an IN list of quoted filters. An empty values list produces "IN ()", which
-            // SQL Server rejects. A null entry throws on Replace.
+            // Builds an IN list of quoted filters; an empty values list matches nothing and is not
+            // sent, since SQL Server rejects "IN ()". A null entry throws on Replace.
+            if (values.Count == 0)
+                return ListReturn;
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Production' and BUTTONFILTER in (" + string.Join(',',values.Select(x=>"'"+x.Replace("'", "''") + "'")) + ")";
             List<PECBINFOS> listBrut = DataLink.ReadTable(sql);
-            // There is no null check here, unlike GetProduction(); a null read throws.
-            ListReturn = listBrut.Select(prod => new EntitiesSQLite.Production()
+            // A null read gives the empty list, as in GetProduction().
+            if (listBrut != null)
+                ListReturn = listBrut.Select(prod => new EntitiesSQLite.Production()
             {
                 Barcode = prod.CB,
                 AskConso = prod.SPDEMCONSO,
@@ -108,9 +111,8 @@ namespace Repositories
             // value is not null-checked and throws on null. Only 'Série' rows match.
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE  BUTTONFILTER='" + value.Replace("'", "''") +  "' AND TYPE = 'Série'";
             List<PECBINFOS> read = DataLink.ReadTable(sql);
-            // Throws if ReadTable returns null. With no match, an empty Production is returned,
-            // not null.
-            PECBINFOS ret = read.FirstOrDefault();
+            // With no match or a null read, an empty Production is returned, not null.
+            PECBINFOS ret = read == null ? null : read.FirstOrDefault();
             if (ret != null)
             {
                 returns.Barcode = ret.CB;

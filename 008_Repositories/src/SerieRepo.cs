@@ -48,7 +48,9 @@ namespace Repositories
 
 			string sql = @"SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Série' AND CB='" + value?.Replace("'", "''") + "'";
 			var res = DataLink.ReadTable(sql);
-			PECBINFOS serie = res.FirstOrDefault();
+			PECBINFOS serie = res?.FirstOrDefault();
+			if (serie == null)
+				return result;
 
 			result.Barcode = serie.CB;
 			result.Label = serie.LIBELLE;

@@ -122,7 +122,7 @@ namespace Repositories
 		}
 		private List<Ticking> GetActivityOfDaySQLite(string value)
 		{
-			return GetMany(x => x.Barcode == value && x.CheckInTime <= DateTime.Now
+			return GetMany(x => x.Barcode == value && x.CheckInTime >= DateTime.Today && x.CheckInTime <= DateTime.Now
 								).OrderByDescending(x => x.CheckInTime).ToList();
 		}
 

@@ -111,18 +111,18 @@ public class DataLinkTests
         var link = Erp.Connect();
         var recipient = new Recipient();
         WeakReferenceMessenger.Default.Register<Recipient, DataAccessMessage>(recipient, (r, m) => r.Message = m.MessageContent);
-        new ManageSQLite().Database.Execute("DROP TABLE SPQUERY");
         try
         {
-            Erp.Host.Online = false;
-            link.SetQuerySQLServer("INSERT INTO PEAbsence (Tiers) VALUES ('E')");
-            Assert.Equal("Erreur d'accès à la base de données.", recipient.Message);
-            Assert.False(new DataLinkGeneric<Absence>().ExecuteQueryToSqlServer("INSERT INTO PEAbsence (Tiers) VALUES ('E')"));
+            Assert.False(Erp.WithNoLocalQueue(() =>
+            {
+                link.SetQuerySQLServer("INSERT INTO PEAbsence (Tiers) VALUES ('E')");
+                Assert.Equal("Erreur d'accès à la base de données.", recipient.Message);
+                return new DataLinkGeneric<Absence>().ExecuteQueryToSqlServer("INSERT INTO PEAbsence (Tiers) VALUES ('E')");
+            }));
         }
         finally
         {
             WeakReferenceMessenger.Default.UnregisterAll(recipient);
-            Erp.Connect();
         }
     }
 

@@ -266,8 +266,8 @@ public class DataLink
                 {
                     // Lazily loads the connection string from the stored configuration, so
                     // SetStream must have run first.
-                    ConnectionStringManager _manager = new(ConfigStream);
-                    ConnectionString = _manager.ConnectionString;
+                    ConnectionStringManager manager = new(ConfigStream);
+                    ConnectionString = manager.ConnectionString;
                 }
                 using CancellationTokenSource source = new();
                 using var con = new SqlConnection(ConnectionString);
@@ -316,7 +316,7 @@ public class DataLink
                 });
 
                 // Blocks up to 3000 ms; false means the open failed or took too long.
-                bool internalbusy = mre.WaitOne(3000);
+                bool opened = mre.WaitOne(3000);
 
 
                 if (isBusy)
@@ -330,7 +330,7 @@ public class DataLink
 
 
 
-                if (!internalbusy)
+                if (!opened)
                 {
                     source.Cancel();
                     // Waits for the cancelled open to finish before the connection is disposed on
@@ -362,9 +362,9 @@ public class DataLink
     public void SetStream(string stream)
     {
         ConfigStream = stream;
-        ConnectionStringManager _manager = new(ConfigStream);
-        ConnectionString = _manager.ConnectionString;
-        Config = _manager.Config;
+        ConnectionStringManager manager = new(ConfigStream);
+        ConnectionString = manager.ConnectionString;
+        Config = manager.Config;
     }
    
 }

@@ -21,8 +21,8 @@ public class DataLinkGeneric<T> where T : class
     {
         // Rereads the shared configuration text, so DataLink.SetStream must already have run or
         // deserialization fails.
-        ConnectionStringManager _manager = new(DataLink.ConfigStream);
-        DataLink.ConnectionString = _manager.ConnectionString;
+        ConnectionStringManager manager = new(DataLink.ConfigStream);
+        DataLink.ConnectionString = manager.ConnectionString;
     }
 
     public List<T> ReadTable(string query)
@@ -159,11 +159,11 @@ public class DataLinkGeneric<T> where T : class
                 conn.Close();
                 return true;
             }
-            catch (SqlException sex)
+            catch (SqlException sqlex)
             {
-                Crashes.TrackError(sex);
+                Crashes.TrackError(sqlex);
                 // Severity 16 and 17 errors propagate to the caller instead of returning false.
-                if (sex.Class == 16 || sex.Class == 17)
+                if (sqlex.Class == 16 || sqlex.Class == 17)
                 {
                     throw;
                 }

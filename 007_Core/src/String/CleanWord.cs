@@ -12,9 +12,8 @@ namespace Core.String
             if (value is null) return value;
             // Only CR, LF and tab are removed; other whitespace stays. Example: "a\r\nb\tc"
             // becomes "abc".
-            var _regPatternDes = @"\r" + "|" + @"\n" +"|" + @"\t";
-            var tmp = Regex.Replace(value, _regPatternDes, "");
-            return tmp;
+            var pattern = @"\r" + "|" + @"\n" +"|" + @"\t";
+            return Regex.Replace(value, pattern, "");
         }
     }
 }

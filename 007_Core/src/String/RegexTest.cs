@@ -8,9 +8,9 @@ namespace Core.String
         public static bool IsValidMask(string pattern, string value)
         {
             // The pattern is compiled on every call; an invalid pattern throws here.
-            var Regex1 = new Regex(pattern);
+            var regex = new Regex(pattern);
             // IsMatch succeeds on a match anywhere unless the pattern is anchored.
-            return Regex1.IsMatch(value); // true: mask pass
+            return regex.IsMatch(value); // true: mask pass
         }
 
     }

@@ -7,11 +7,11 @@ namespace Repositories
 {
    public class AbsenceRepo
     {
-        DataLinkGeneric<Absence> DataLink;
+        DataLinkGeneric<Absence> _dataLink;
 
         public AbsenceRepo()
         {
-            DataLink = new DataLinkGeneric<Absence>();
+            _dataLink = new DataLinkGeneric<Absence>();
         }
 
 
@@ -21,17 +21,17 @@ namespace Repositories
             string Query = "INSERT INTO PEAbsence  (DateDebut, DateFin, DateCreation, DateModification, Description, DebutMidi, FinMidi, Status, Tiers) VALUES "
                 + $"('{absence.DateDebut}', '{absence.DateFin}',getdate(),null,'{Helper.EscapeSql(absence.Description)}', '{absence.DebutMidi}', '{absence.FinMidi}', "
                + $" '{Helper.EscapeSql(absence.Status)}','{Helper.EscapeSql(absence.Tiers)}' ) ";
-            return DataLink.ExecuteQueryToSqlServer(Query);
+            return _dataLink.ExecuteQueryToSqlServer(Query);
         }
         public bool Delete(Absence absence)
         {
             string Query = "Delete PEAbsence  where DateDebut = " + $"'{absence.DateDebut}' and DateFin= '{absence.DateFin}' and TIERS = '{Helper.EscapeSql(absence.Tiers)}'  ";
-            return DataLink.ExecuteQueryToSqlServer(Query);
+            return _dataLink.ExecuteQueryToSqlServer(Query);
         }
         public List<Absence> GetAll(string Tiers)
         {
             string Query = "Select DateDebut, DateFin, DateCreation, DateModification, Description, DebutMidi, FinMidi, Status, Tiers from PEAbsence where Tiers = '" + Helper.EscapeSql(Tiers) + "' and DateDebut > dateadd(month, -12, getdate())";
-            return DataLink.ReadTable(Query);
+            return _dataLink.ReadTable(Query);
         }
 
        

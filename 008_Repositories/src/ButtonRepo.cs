@@ -9,16 +9,16 @@ namespace Repositories
     public class ButtonRepo : Repository<EntitiesSQLite.Button>
     {
 
-        DataLinkGeneric<PECBINFOS> DataLink;
+        DataLinkGeneric<PECBINFOS> _dataLink;
         public ButtonRepo()
         {
-            DataLink = new DataLinkGeneric<PECBINFOS>();
+            _dataLink = new DataLinkGeneric<PECBINFOS>();
         }
         public List<EntitiesSQLite.Button> GetButtons()
         {
             List<EntitiesSQLite.Button> Buttons = new List<EntitiesSQLite.Button>();
             var Query = "SELECT [CB], [LIBELLE], [BUTTONTRI], SITE_ENTREPRISE FROM [PECBINFOS] WHERE TYPE='Improductif' AND ISBUTTON=1 ORDER BY BUTTONTRI";
-            List<PECBINFOS> SQLButtons = DataLink.ReadTable(Query);
+            List<PECBINFOS> SQLButtons = _dataLink.ReadTable(Query);
 
             if (SQLButtons == null)
                 Buttons = new List<EntitiesSQLite.Button>();

@@ -9,24 +9,24 @@ namespace Repositories
    public class CGLGRepo : Repository<CGLG>
     {
 
-        DataLinkGeneric<CGLG> DataLink;
+        DataLinkGeneric<CGLG> _dataLink;
 
         public CGLGRepo()
         {
-            DataLink = new DataLinkGeneric<CGLG>();
+            _dataLink = new DataLinkGeneric<CGLG>();
         }
 
         public int CountPalette(string barcode)
         {
             string Query = "SELECT CONVERT(INT,CBCLAIR) CB,CONVERT(VARCHAR(255),P.ARTICLE) ARTICLE,CONVERT(DECIMAL(18,2),P.LONGUEUR) LONGUEUR,CONVERT(DECIMAL(18,2),P.LARGEUR) LARGEUR,CONVERT(DECIMAL(18,2),P.EPAISSEUR) EPAISSEUR,LIBELLE,CBET FROM SPLISTINGPRD P WHERE CONVERT(INT,CBCLAIR) = '" + Helper.EscapeSql(barcode) + "'";
-            List<CGLG> Paletts = DataLink.ReadTable(Query);
+            List<CGLG> Paletts = _dataLink.ReadTable(Query);
             return Paletts.Count;
         }
 
         public CGLG GetCGLG(string barcode)
         {
             string Query = "SELECT CONVERT(INT,CBCLAIR) CB,CONVERT(VARCHAR(255),P.ARTICLE) ARTICLE,CONVERT(DECIMAL(18,2),P.LONGUEUR) LONGUEUR,CONVERT(DECIMAL(18,2),P.LARGEUR) LARGEUR,CONVERT(DECIMAL(18,2),P.EPAISSEUR) EPAISSEUR,LIBELLE,CBET FROM SPLISTINGPRD P WHERE CONVERT(INT,CBCLAIR) = '" + Helper.EscapeSql(barcode) + "'";
-            List<CGLG> Paletts = DataLink.ReadTable(Query);
+            List<CGLG> Paletts = _dataLink.ReadTable(Query);
 
             return Paletts.FirstOrDefault();
         }

@@ -7,16 +7,16 @@ namespace Repositories
 {
     public class GCTIERSRepo
     {
-        DataLinkGeneric<GCTIERS> DataLink;
+        DataLinkGeneric<GCTIERS> _dataLink;
         public GCTIERSRepo()
         {
-            DataLink = new DataLinkGeneric<GCTIERS>();
+            _dataLink = new DataLinkGeneric<GCTIERS>();
         }
 
         public bool AuthorisationMvtStock(string tiers)
         {
             string Query = "SELECT isnull(AUTORISATION_MVT_STOCK,0) AUTORISATION_MVT_STOCK FROM TIERS WHERE TYPE = 'Personnel' AND BADGE = '" + Helper.EscapeSql(tiers) + "'";
-            List<GCTIERS> Gctiers = DataLink.ReadTable(Query);
+            List<GCTIERS> Gctiers = _dataLink.ReadTable(Query);
             if (Gctiers == null || Gctiers.Count == 0)
                 return false;
             else
@@ -25,7 +25,7 @@ namespace Repositories
         public bool AuthorisationListing(string tiers)
         {
             string Query = "SELECT isnull(AUTORISATION_LISTING,0) AUTORISATION_LISTING FROM TIERS WHERE TYPE = 'Personnel' AND BADGE = '" + Helper.EscapeSql(tiers) + "'";
-            List<GCTIERS> Gctiers = DataLink.ReadTable(Query);
+            List<GCTIERS> Gctiers = _dataLink.ReadTable(Query);
             if (Gctiers == null || Gctiers.Count == 0)
                 return false;
             else

@@ -12,13 +12,12 @@ namespace Repositories
             try
             {
                 var query = "SELECT CONVERT(NVARCHAR,GETDATE(),22) ";
-                var DataLink = new DataLinkGeneric<string>();
-                string serverDate = DataLink.ReadUniqueData(query,false, false);
+                var dataLink = new DataLinkGeneric<string>();
+                string serverDate = dataLink.ReadUniqueData(query,false, false);
 
                 if (serverDate != null)
                 {
                     DateTime fromServer = DateTime.Parse(serverDate, new System.Globalization.CultureInfo("en-US"));
-                    DateTime fromTablet = DateTime.Now;
 
                     return lastdecalage = (fromServer - DateTime.Now).TotalSeconds;
                 }

@@ -10,17 +10,17 @@ namespace Repositories
 {
     public class PaletteRepo : Repository<Palette>
     {
-        DataLinkGeneric<SPLOTSCIAGE> DataLink;
+        DataLinkGeneric<SPLOTSCIAGE> _dataLink;
         public PaletteRepo()
         {
-            DataLink = new DataLinkGeneric<SPLOTSCIAGE>();
+            _dataLink = new DataLinkGeneric<SPLOTSCIAGE>();
         }
         public (bool,bool) SetConso(Palette palette,string provenance="")
         {
             // Looks the pallet up by its code, with single quotes doubled so a quote in the code
             // stays inside the SQL literal.
             string sql = "SELECT PALETTE AS CODE FROM SPLOTSCIAGE WHERE PALETTE = '" + palette.Code?.Replace("'", "''") + "'";
-            var read = DataLink.ReadUniqueData(sql);
+            var read = _dataLink.ReadUniqueData(sql);
             bool IsUpdated = false;
             // No row yet: the pallet is inserted as already done (DONE=1). An existing row is
             // reopened instead (DONE=0) with the new count and origin.
@@ -37,13 +37,13 @@ namespace Repositories
             }      
             // The second flag tells the caller whether an existing row was reopened rather than a
             // new one created.
-            return (DataLink.ExecuteQueryToSqlServer(sql), IsUpdated);
+            return (_dataLink.ExecuteQueryToSqlServer(sql), IsUpdated);
         }
 
         public bool ExistPalette(string paletteNumber)
         {
             string sql = "SELECT * FROM SPLOTSCIAGE WHERE PALETTE = '" + paletteNumber?.Replace("'", "''") + "' ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             return !(read == null || read.Count == 0);
         }
         public bool SetLot(Palette palette)
@@ -62,7 +62,7 @@ namespace Repositories
             string sql = "INSERT INTO SPLOTSCIAGE " +
                 $" (PALETTE, PAUSE, DONE,  NOLNC, EPAISSEUR, DTCREATION, NOMBRE, LARGEUR, PROVENANCE) " +
                 $"VALUES ('{palette.Code?.Replace("'", "''")}', {Break}, {Done}, '{Convert.ToString(palette.NoLnc)?.Replace("'", "''")}', {Length}, '{DateTime.Now}', {Quantity}, {With}, '{palette.Origin?.Replace("'", "''")}')";
-            return DataLink.ExecuteQueryToSqlServer(sql);
+            return _dataLink.ExecuteQueryToSqlServer(sql);
         }
         public Guid? GetActualLaunchNumberPanel()
         {
@@ -75,7 +75,7 @@ namespace Repositories
             {
                 // A failed read is swallowed and treated the same as "no open batch", so both give
                 // null.
-                NoLNC = DataLink.ReadUniqueData(sql);
+                NoLNC = _dataLink.ReadUniqueData(sql);
             }catch { }
             if (NoLNC == null)
                 return null;
@@ -103,7 +103,7 @@ namespace Repositories
             SPLOTSCIAGE NoLNC = null;
             try
             {
-                NoLNC = DataLink.ReadUniqueData(sql);
+                NoLNC = _dataLink.ReadUniqueData(sql);
             }catch { }
             if (NoLNC == null)
                 return null;
@@ -132,7 +132,7 @@ namespace Repositories
             string sql = "DELETE FROM SPLOTSCIAGE WHERE PALETTE='" + barcode?.Replace("'", "''") + "'";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }
             catch (Exception err)
             {
@@ -145,7 +145,7 @@ namespace Repositories
         public bool HavePaletteWithNumberLaunch(string numberLaunch)
         {
             string sql = "SELECT * FROM SPLOTSCIAGE WHERE NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             // Throws if ReadTable returns null, unlike ExistPalette, which checks for null.
             return (read.Count != 0);
         }
@@ -159,7 +159,7 @@ namespace Repositories
                 $"VALUES ('{numberLaunch?.Replace("'", "''")}', '{qteML}', '{qtePM}', '{qtePC}', '{DateTime.Now}') ; ";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);
@@ -177,7 +177,7 @@ namespace Repositories
             string sql = "UPDATE SPLOTSCIAGE SET DONE = 1 WHERE NOLNC = '" + numberLaunch?.Replace("'", "''") + "';";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }
             catch (Exception err)
             {
@@ -193,13 +193,13 @@ namespace Repositories
             // Rows whose DONE is 0 or null are open. DTCREATION comes back as a French-formatted
             // string.
             string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'PANNEAUX' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             return read;
         }
         public List<SPLOTSCIAGE> GetPaletteForLaunchNumberSawing(string numberLaunch)
         {
             string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'SCIAGE' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             return read;
         }
 
@@ -210,7 +210,7 @@ namespace Repositories
             string sql = $"UPDATE SPLOTSCIAGE SET PAUSE = '{IsBreak}' WHERE NOLNC='{numberLaunch?.Replace("'", "''")}'";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);
@@ -226,7 +226,7 @@ namespace Repositories
             // One row per paused, unfinished sawing launch. ConcatPipe joins each of the launch's
             // pallets once with '|' and puts its sections one per line.
             string sql = "SELECT dbo.ConcatPipe(DISTINCT LS.PALETTE) PALETTE, REPLACE(dbo.ConcatPipe(DISTINCT PS.SECTIO),'|',CHAR(10)) SECTIO, LS.NOLNC FROM SPLOTSCIAGE LS INNER JOIN SPPALETTESCIAGE PS ON PS.NOLNC = LS.NOLNC WHERE LS.PAUSE = 1 AND (LS.DONE = 0 OR LS.DONE is null) AND PS.PAUSE = 1 AND (PS.DONE = 0 OR PS.DONE is null)  AND LS.PROVENANCE = 'SCIAGE' GROUP BY  LS.NOLNC ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             List<SPLOTSCIAGE> returns = new List<SPLOTSCIAGE>();
             SPLOTSCIAGE newLot;
             string articles;

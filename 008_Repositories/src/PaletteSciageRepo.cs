@@ -8,10 +8,10 @@ namespace Repositories
     public class PaletteSciageRepo: Repository<PaletteSciage>
     {
 
-        DataLinkGeneric<PaletteSciage> DataLink;
+        DataLinkGeneric<PaletteSciage> _dataLink;
         public PaletteSciageRepo()
         {
-            DataLink = new DataLinkGeneric<PaletteSciage>();    
+            _dataLink = new DataLinkGeneric<PaletteSciage>();    
         }
         public List<PaletteSciage> GetPaletteSciagesForLaucher(string numberOfLauncher)
         {
@@ -19,7 +19,7 @@ namespace Repositories
             // PaletteSciage property names.
             string sql = "SELECT PALETTE AS NumberPalette, PAUSE AS [Break], DONE AS Done, SECTIO AS Section, ARTICLE AS Product, LONGUEUR AS Length, LARGEUR AS Width, EPAISSEUR AS Tickness, NBPAL AS QuantityPallet, NOLNC AS NumberLauching, NOMBRE AS Number FROM SPPALETTESCIAGE WHERE NOLNC ='" + numberOfLauncher?.Replace("'", "''") + "'";
             
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             return read;
         }
         public List<PaletteSciage> GetPaletteSciageActual(string numberOfLauncher)
@@ -27,7 +27,7 @@ namespace Repositories
             // Columns are aliased to PaletteSciage property names so that the read fills the
             // entity. Only pallets that are not paused are returned.
             string sql = "SELECT PALETTE AS NumberPalette, PAUSE AS [Break], DONE  AS Done, SECTIO AS Section, ARTICLE AS Product, LONGUEUR AS Length, LARGEUR AS Width, EPAISSEUR AS Tickness , NBPAL AS QuantityPallet, NOLNC AS NumberLauching , NOMBRE AS Number FROM SPPALETTESCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND  NOLNC = '" + numberOfLauncher?.Replace("'", "''")+"'";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             // A single row with no pallet number counts as no result, and null is returned.
             if (read?.Count == 1) if (read[0].NumberPalette == null) return null;
             return read;
@@ -35,7 +35,7 @@ namespace Repositories
         public bool ExistPalette(string paletteNumber)
         {
             string sql = "SELECT * FROM SPPALETTESCIAGE WHERE PALETTE = '" + paletteNumber?.Replace("'", "''") + "' ";
-            var read = DataLink.ReadTable(sql);
+            var read = _dataLink.ReadTable(sql);
             // Throws if ReadTable returns null.
             return !(read.Count == 0);
         }
@@ -47,7 +47,7 @@ namespace Repositories
             // culture.
             string sql = $"INSERT INTO SPPALETTESCIAGE (PALETTE, PAUSE, DONE, SECTIO, ARTICLE, LONGUEUR, LARGEUR, EPAISSEUR, NBPAL, NOLNC, NOMBRE) " +
             $"VALUES ('{palette.NumberPalette?.Replace("'", "''")}', '{palette.Break}', '{palette.Done}', '{palette.Section?.Replace("'", "''")}', '{palette.Product?.Replace("'", "''")}', {palette.Length}, {palette.Width}, {palette.Tickness},{palette.QuantityPallet}, '{palette.NumberLauching?.Replace("'", "''")}', {palette.Number} ) ";
-            return DataLink.ExecuteQueryToSqlServer(sql);
+            return _dataLink.ExecuteQueryToSqlServer(sql);
         }
 
         public bool UdpatePalette(PaletteSciage palette)
@@ -56,7 +56,7 @@ namespace Repositories
             // Marks the pallet as done and overwrites its length and count. Every row with this
             // pallet code is affected.
             string sql = $"UPDATE SPPALETTESCIAGE SET DONE=1,LONGUEUR={palette.Length},NOMBRE={palette.Number}  WHERE PALETTE='{palette.NumberPalette?.Replace("'", "''")}' ;  ";
-            return DataLink.ExecuteQueryToSqlServer(sql);
+            return _dataLink.ExecuteQueryToSqlServer(sql);
         }
 
         public bool DeletePalette(string barcode)
@@ -64,7 +64,7 @@ namespace Repositories
             string sql = "DELETE FROM SPPALETTESCIAGE WHERE PALETTE='" + barcode?.Replace("'", "''") + "'";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }catch (Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);
@@ -80,7 +80,7 @@ namespace Repositories
             string sql = $"UPDATE SPPALETTESCIAGE SET PAUSE = '{IsBreak}' WHERE NOLNC='{numberLaunch?.Replace("'", "''")}'";
             try
             {
-                return DataLink.ExecuteQueryToSqlServer(sql);
+                return _dataLink.ExecuteQueryToSqlServer(sql);
             }catch(Exception err)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(err);

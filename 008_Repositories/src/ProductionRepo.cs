@@ -10,17 +10,17 @@ namespace Repositories
 {
     public class ProductionRepo : Repository<EntitiesSQLite.Production>
     {
-        DataLinkGeneric<PECBINFOS> DataLink;
+        DataLinkGeneric<PECBINFOS> _dataLink;
         public ProductionRepo()
         {
-            DataLink = new DataLinkGeneric<PECBINFOS>();
+            _dataLink = new DataLinkGeneric<PECBINFOS>();
         }
 
         public List<EntitiesSQLite.Production> GetProduction()
         {
             List<EntitiesSQLite.Production> ListReturn = new List<EntitiesSQLite.Production>();
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Production'";
-            List<PECBINFOS> listBrut = DataLink.ReadTable(sql);
+            List<PECBINFOS> listBrut = _dataLink.ReadTable(sql);
             if (listBrut != null)
                 ListReturn = listBrut.Select(prod => new EntitiesSQLite.Production()
                 {
@@ -47,7 +47,7 @@ namespace Repositories
             if (values.Count == 0)
                 return ListReturn;
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Production' and BUTTONFILTER in (" + string.Join(',',values.Select(x=>"'"+x.Replace("'", "''") + "'")) + ")";
-            List<PECBINFOS> listBrut = DataLink.ReadTable(sql);
+            List<PECBINFOS> listBrut = _dataLink.ReadTable(sql);
             // A null read gives the empty list, as in GetProduction().
             if (listBrut != null)
                 ListReturn = listBrut.Select(prod => new EntitiesSQLite.Production()
@@ -75,7 +75,7 @@ namespace Repositories
         {
             EntitiesSQLite.Production returns = new EntitiesSQLite.Production();
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON], [SPPCB] FROM [PECBINFOS] WHERE  CB='" + value?.Replace("'", "''") + "' ";
-            List<PECBINFOS> read = DataLink.ReadTable(sql);
+            List<PECBINFOS> read = _dataLink.ReadTable(sql);
             PECBINFOS ret = read == null ? null : read.FirstOrDefault();
             if (ret != null)
             {
@@ -110,7 +110,7 @@ namespace Repositories
             EntitiesSQLite.Production returns = new EntitiesSQLite.Production();
             // value is not null-checked and throws on null. Only 'Série' rows match.
             string sql = "SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE  BUTTONFILTER='" + value.Replace("'", "''") +  "' AND TYPE = 'Série'";
-            List<PECBINFOS> read = DataLink.ReadTable(sql);
+            List<PECBINFOS> read = _dataLink.ReadTable(sql);
             // With no match or a null read, an empty Production is returned, not null.
             PECBINFOS ret = read == null ? null : read.FirstOrDefault();
             if (ret != null)
@@ -135,10 +135,10 @@ namespace Repositories
 
         public List<SPFiche_SUIVEUSE> GetFicheSuiveuse(string value)
         {
-            DataLinkGeneric<SPFiche_SUIVEUSE> DataLink = new DataLinkGeneric<SPFiche_SUIVEUSE>();
+            DataLinkGeneric<SPFiche_SUIVEUSE> dataLink = new DataLinkGeneric<SPFiche_SUIVEUSE>();
             // Calls the stored procedure, passing the same value for both parameters.
             string sql = $"SPPointeuseFicheSuiveuse '{value?.Replace("'", "''")}', '{value?.Replace("'", "''")}'";
-            List<SPFiche_SUIVEUSE> read = DataLink.ReadTable(sql);
+            List<SPFiche_SUIVEUSE> read = dataLink.ReadTable(sql);
             // Sorted by ARBO length, then by ARBO text.
             return read == null ? null : read.OrderBy(x => x.ARBO.Length).ThenBy(x => x.ARBO).ToList();
         }

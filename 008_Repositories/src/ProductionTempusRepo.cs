@@ -9,11 +9,11 @@ namespace Repositories
     {
         const string _cListing = "TactileTempus Listing";
 
-        private DataLink DataLink;
+        private DataLink _dataLink;
 
         public ProductionTempusRepo(DataLink datalink)
         {
-            DataLink = datalink;
+            _dataLink = datalink;
         }
 
         public DataTable GetProductionConso(string ordre, string ref_interne)
@@ -31,7 +31,7 @@ LEFT JOIN (
 	) AS M ON E.ET_GLOBAL = M.ET_GLOBAL AND A.ARTICLE = M.ARTICLE_PREVU
 WHERE E.NO_ORDRE = '{ordre?.Replace("'", "''")}' AND A.REF_INTERNE = '{ref_interne?.Replace("'", "''")}'
 GROUP BY E.ET_GLOBAL, E.REF_INTERNE, T.DESIGNATION, E.SOLDE, A.ARTICLE, A.DESIGNATION, ISNULL(M.QTE, 0), U.ARRONDI";
-            DataTable result = DataLink.GetDataTable(sql);
+            DataTable result = _dataLink.GetDataTable(sql);
             return result;
         }
 
@@ -40,7 +40,7 @@ GROUP BY E.ET_GLOBAL, E.REF_INTERNE, T.DESIGNATION, E.SOLDE, A.ARTICLE, A.DESIGN
             string sql = $@"SELECT OBSERVATION
 FROM SYS_LISTE
 WHERE SYS_LISTE = '{_cListing}'";
-            DataTable result = DataLink.GetDataTable(sql);
+            DataTable result = _dataLink.GetDataTable(sql);
             return result;
         }
 
@@ -49,7 +49,7 @@ WHERE SYS_LISTE = '{_cListing}'";
             string sql = $@"SELECT OBSERVATION
 FROM SYS_LISTE
 WHERE SYS_LISTE = '{_cListing}' AND VALEUR = '{valeur.Replace("'", "''")}'";
-            DataTable result = DataLink.GetDataTable(sql);
+            DataTable result = _dataLink.GetDataTable(sql);
             return result;
         }
     }

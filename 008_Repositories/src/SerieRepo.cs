@@ -8,11 +8,11 @@ namespace Repositories
 {
 	public class SerieRepo : Repository<Serie>
 	{
-		DataLinkGeneric<PECBINFOS> DataLink;
+		DataLinkGeneric<PECBINFOS> _dataLink;
 
 		public SerieRepo()
 		{
-			DataLink = new DataLinkGeneric<PECBINFOS>();
+			_dataLink = new DataLinkGeneric<PECBINFOS>();
 		}
 
 		public List<Serie> GetSeries()
@@ -21,7 +21,7 @@ namespace Repositories
 
 			string sql = @$"SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Série'";
 
-			var res = DataLink.ReadTable(sql);
+			var res = _dataLink.ReadTable(sql);
 			if (res == null)
 				GlobalList = new List<Serie>();
 			else
@@ -47,7 +47,7 @@ namespace Repositories
 			Serie result = new Serie();
 
 			string sql = @"SELECT [CB], [TYPE], [LIBELLE], [QTE] ,[AUTOVALID], [ISBUTTON] ,[BUTTONFILTER], [BUTTONTRI], [LIBBUTTON], [SPDEMCONSO], [SPBTNETIQU],[SPPEFC],[TIERS_REF],[SPPCB],[LONGUEUR],[LARGEUR],[EPAISSEUR],[ARTICLE],[CBLG],[QTE_UN_STOCK],[SPCBCLI],[LIBART],[LONGUEURS],[LARGEURS], [EPAISSEURS],[FAM],[SEMAINE_LIVRAISON] FROM [PECBINFOS] WHERE TYPE='Série' AND CB='" + value?.Replace("'", "''") + "'";
-			var res = DataLink.ReadTable(sql);
+			var res = _dataLink.ReadTable(sql);
 			PECBINFOS serie = res?.FirstOrDefault();
 			if (serie == null)
 				return result;

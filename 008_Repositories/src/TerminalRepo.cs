@@ -7,11 +7,11 @@ namespace Repositories
 {
 	public class TerminalRepo : Repository<Terminal>
 	{
-		DataLinkGeneric<Terminal> DataLink;
+		DataLinkGeneric<Terminal> _dataLink;
 
 		public TerminalRepo()
 		{
-			DataLink = new DataLinkGeneric<Terminal>();
+			_dataLink = new DataLinkGeneric<Terminal>();
 		}
 
 		public Terminal GetTerminal()
@@ -19,7 +19,7 @@ namespace Repositories
 			string sql = "SELECT TERMINAL as [Name], GROUPE as [Group], LIBELLE as [Label], NEEDUPDATE as NeedUpdate," +
 				" MAXPAL as MaxPal, NUM as Number FROM GPTERMINAUX WHERE TERMINAL = '" + Environment.MachineName + "' ";
 
-			var res = DataLink.ReadTable(sql);
+			var res = _dataLink.ReadTable(sql);
 
 			return res.FirstOrDefault();
 		}
@@ -30,7 +30,7 @@ namespace Repositories
 
 			string sql = $@"SELECT MAX(PALETTE) MaxPal FROM (SELECT PALETTE FROM GSMVT WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT PALETTE FROM GCLG_PALETTE WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT MAXPAL FROM GPTERMINAUX WHERE LEN(MAXPAL)=10 AND LEFT(MAXPAL,1)='{TeminalNumber}') R";
 
-			result = DataLink.ReadUniqueData(sql, false, true).MaxPal;
+			result = _dataLink.ReadUniqueData(sql, false, true).MaxPal;
 
 			return result;
 		}
@@ -39,7 +39,7 @@ namespace Repositories
 		{
 			string sql = $"UPDATE GPTERMINAUX SET MAXPAL = '{numberPalette?.Replace("'", "''")}' WHERE TERMINAL = '{Environment.MachineName}' ";
 
-			return DataLink.ExecuteQueryToSqlServer(sql);
+			return _dataLink.ExecuteQueryToSqlServer(sql);
 		}
 	}
 }

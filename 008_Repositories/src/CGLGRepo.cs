@@ -19,16 +19,16 @@ namespace Repositories
         public int CountPalette(string barcode)
         {
             string Query = "SELECT CONVERT(INT,CBCLAIR) CB,CONVERT(VARCHAR(255),P.ARTICLE) ARTICLE,CONVERT(DECIMAL(18,2),P.LONGUEUR) LONGUEUR,CONVERT(DECIMAL(18,2),P.LARGEUR) LARGEUR,CONVERT(DECIMAL(18,2),P.EPAISSEUR) EPAISSEUR,LIBELLE,CBET FROM SPLISTINGPRD P WHERE CONVERT(INT,CBCLAIR) = '" + Helper.EscapeSql(barcode) + "'";
-            List<CGLG> Paletts = _dataLink.ReadTable(Query);
-            return Paletts.Count;
+            List<CGLG> palettes = _dataLink.ReadTable(Query);
+            return palettes.Count;
         }
 
         public CGLG GetCGLG(string barcode)
         {
             string Query = "SELECT CONVERT(INT,CBCLAIR) CB,CONVERT(VARCHAR(255),P.ARTICLE) ARTICLE,CONVERT(DECIMAL(18,2),P.LONGUEUR) LONGUEUR,CONVERT(DECIMAL(18,2),P.LARGEUR) LARGEUR,CONVERT(DECIMAL(18,2),P.EPAISSEUR) EPAISSEUR,LIBELLE,CBET FROM SPLISTINGPRD P WHERE CONVERT(INT,CBCLAIR) = '" + Helper.EscapeSql(barcode) + "'";
-            List<CGLG> Paletts = _dataLink.ReadTable(Query);
+            List<CGLG> palettes = _dataLink.ReadTable(Query);
 
-            return Paletts.FirstOrDefault();
+            return palettes.FirstOrDefault();
         }
 	}
 }

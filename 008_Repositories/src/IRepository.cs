@@ -13,7 +13,7 @@ namespace Repositories
 		T Get(Expression<System.Func<T, bool>> predicate);
 		TableQuery<T> AsQueryable();
 		int Insert(T entity);
-		int InsertAll(List<T> enyities);
+		int InsertAll(List<T> entities);
 		int Update(T entity);
 		int Delete(T entity);
 		void DeleteAll();

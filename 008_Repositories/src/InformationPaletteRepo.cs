@@ -26,15 +26,15 @@ namespace Repositories
         public bool ExistPalette(string paletteNumber)
         {
             string Query = "SELECT TOP 1 * FROM GCLG_PALETTE WHERE PALETTE = '" + Helper.EscapeSql(paletteNumber) + "' ";
-            List<Entities.InformationPalette> sLinfos = _dataLink.ReadTable(Query);
-            return sLinfos.Count != 0;
+            List<Entities.InformationPalette> infos = _dataLink.ReadTable(Query);
+            return infos.Count != 0;
         }
 
         public decimal GetQuantityByGCLG(string gclg)
         {
             string Query = "SELECT CB, QTE_UN_STOCK AS QuantityOrder FROM GCLG_PALETTE WHERE CBLG = '" + Helper.EscapeSql(gclg) + "'";
-            List<Entities.InformationPalette> sLinfos = _dataLink.ReadTable(Query);
-            return sLinfos.Sum(x => x.QuantityOrder);
+            List<Entities.InformationPalette> infos = _dataLink.ReadTable(Query);
+            return infos.Sum(x => x.QuantityOrder);
         }
 
         public bool SetInformation(Entities.InformationPalette info)

@@ -50,9 +50,9 @@ namespace Repositories
         {
             // Ticks, QteUse and Width are turned into text for the SQL, and "NULL" is used only
             // when that text is empty.
-            string Length = palette.Ticks.ToString() == string.Empty? "NULL": palette.Ticks.ToString();
+            string Thickness = palette.Ticks.ToString() == string.Empty? "NULL": palette.Ticks.ToString();
             string Quantity = palette.QteUse.ToString() == string.Empty ? "NULL" : palette.QteUse.ToString();
-            string With = palette.Width.ToString() == string.Empty ? "NULL" : palette.Width.ToString();
+            string Width = palette.Width.ToString() == string.Empty ? "NULL" : palette.Width.ToString();
             // Booleans are written as 0/1 literals because they are spliced straight into the
             // INSERT text.
             string Break = palette.Break==false ?"0":"1";
@@ -61,7 +61,7 @@ namespace Repositories
             // server must accept that date format.
             string sql = "INSERT INTO SPLOTSCIAGE " +
                 $" (PALETTE, PAUSE, DONE,  NOLNC, EPAISSEUR, DTCREATION, NOMBRE, LARGEUR, PROVENANCE) " +
-                $"VALUES ('{palette.Code?.Replace("'", "''")}', {Break}, {Done}, '{Convert.ToString(palette.NoLnc)?.Replace("'", "''")}', {Length}, '{DateTime.Now}', {Quantity}, {With}, '{palette.Origin?.Replace("'", "''")}')";
+                $"VALUES ('{palette.Code?.Replace("'", "''")}', {Break}, {Done}, '{Convert.ToString(palette.NoLnc)?.Replace("'", "''")}', {Thickness}, '{DateTime.Now}', {Quantity}, {Width}, '{palette.Origin?.Replace("'", "''")}')";
             return _dataLink.ExecuteQueryToSqlServer(sql);
         }
         public Guid? GetActualLaunchNumberPanel()
@@ -70,14 +70,14 @@ namespace Repositories
             // The rows are ordered by DTCREATION DESC, so a single-row read gets the most recent
             // one.
             string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL) AND PROVENANCE = 'PANNEAUX' ORDER BY DTCREATION DESC";
-            SPLOTSCIAGE NoLNC = null;
+            SPLOTSCIAGE lot = null;
             try
             {
                 // A failed read is swallowed and treated the same as "no open batch", so both give
                 // null.
-                NoLNC = _dataLink.ReadUniqueData(sql);
+                lot = _dataLink.ReadUniqueData(sql);
             }catch { }
-            if (NoLNC == null)
+            if (lot == null)
                 return null;
             else
             {
@@ -85,8 +85,7 @@ namespace Repositories
                 {
                     // NOLNC is stored as text. A value that does not parse as a Guid is logged and
                     // gives null instead of throwing.
-                    Guid Guid = new Guid(NoLNC.NOLNC);
-                    return Guid;
+                    return new Guid(lot.NOLNC);
                 }
                 catch (Exception err)
                 {
@@ -100,19 +99,18 @@ namespace Repositories
         {
             // Same as the panel lookup, but for batches whose PROVENANCE is 'SCIAGE'.
             string sql = "SELECT DISTINCT NOLNC, DTCREATION FROM SPLOTSCIAGE WHERE (PAUSE=0 OR PAUSE IS NULL) AND (DONE=0 OR DONE IS NULL) AND PROVENANCE = 'SCIAGE' ORDER BY DTCREATION DESC";
-            SPLOTSCIAGE NoLNC = null;
+            SPLOTSCIAGE lot = null;
             try
             {
-                NoLNC = _dataLink.ReadUniqueData(sql);
+                lot = _dataLink.ReadUniqueData(sql);
             }catch { }
-            if (NoLNC == null)
+            if (lot == null)
                 return null;
             else
             {
                 try
                 {
-                    Guid Guid = new Guid(NoLNC.NOLNC);
-                    return Guid;
+                    return new Guid(lot.NOLNC);
                 }
                 catch (Exception err)
                 {
@@ -193,14 +191,12 @@ namespace Repositories
             // Rows whose DONE is 0 or null are open. DTCREATION comes back as a French-formatted
             // string.
             string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'PANNEAUX' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
-            var read = _dataLink.ReadTable(sql);
-            return read;
+            return _dataLink.ReadTable(sql);
         }
         public List<SPLOTSCIAGE> GetPaletteForLaunchNumberSawing(string numberLaunch)
         {
             string sql = "SELECT PALETTE, NOLNC,  FORMAT(DTCREATION, 'dd/MM/yyyy HH:mm:ss', 'fr-FR') AS DTCREATION FROM SPLOTSCIAGE WHERE (DONE = 0 OR DONE IS NULL) AND PROVENANCE = 'SCIAGE' AND NOLNC = '" + numberLaunch?.Replace("'", "''") + "' ";
-            var read = _dataLink.ReadTable(sql);
-            return read;
+            return _dataLink.ReadTable(sql);
         }
 
         public bool BreakOrNotPalette(string numberLaunch, bool IsBreak)

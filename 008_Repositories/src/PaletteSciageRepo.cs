@@ -18,9 +18,7 @@ namespace Repositories
             // Returns every pallet of the launch, paused or not, with the columns aliased to the
             // PaletteSciage property names.
             string sql = "SELECT PALETTE AS NumberPalette, PAUSE AS [Break], DONE AS Done, SECTIO AS Section, ARTICLE AS Product, LONGUEUR AS Length, LARGEUR AS Width, EPAISSEUR AS Tickness, NBPAL AS QuantityPallet, NOLNC AS NumberLauching, NOMBRE AS Number FROM SPPALETTESCIAGE WHERE NOLNC ='" + numberOfLauncher?.Replace("'", "''") + "'";
-            
-            var read = _dataLink.ReadTable(sql);
-            return read;
+            return _dataLink.ReadTable(sql);
         }
         public List<PaletteSciage> GetPaletteSciageActual(string numberOfLauncher)
         {

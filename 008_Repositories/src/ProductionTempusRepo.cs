@@ -31,8 +31,7 @@ LEFT JOIN (
 	) AS M ON E.ET_GLOBAL = M.ET_GLOBAL AND A.ARTICLE = M.ARTICLE_PREVU
 WHERE E.NO_ORDRE = '{ordre?.Replace("'", "''")}' AND A.REF_INTERNE = '{ref_interne?.Replace("'", "''")}'
 GROUP BY E.ET_GLOBAL, E.REF_INTERNE, T.DESIGNATION, E.SOLDE, A.ARTICLE, A.DESIGNATION, ISNULL(M.QTE, 0), U.ARRONDI";
-            DataTable result = _dataLink.GetDataTable(sql);
-            return result;
+            return _dataLink.GetDataTable(sql);
         }
 
         public DataTable GetProductionSysList()
@@ -40,8 +39,7 @@ GROUP BY E.ET_GLOBAL, E.REF_INTERNE, T.DESIGNATION, E.SOLDE, A.ARTICLE, A.DESIGN
             string sql = $@"SELECT OBSERVATION
 FROM SYS_LISTE
 WHERE SYS_LISTE = '{_cListing}'";
-            DataTable result = _dataLink.GetDataTable(sql);
-            return result;
+            return _dataLink.GetDataTable(sql);
         }
 
         public DataTable GetProductionPG(string valeur)
@@ -49,8 +47,7 @@ WHERE SYS_LISTE = '{_cListing}'";
             string sql = $@"SELECT OBSERVATION
 FROM SYS_LISTE
 WHERE SYS_LISTE = '{_cListing}' AND VALEUR = '{valeur.Replace("'", "''")}'";
-            DataTable result = _dataLink.GetDataTable(sql);
-            return result;
+            return _dataLink.GetDataTable(sql);
         }
     }
 }

@@ -15,9 +15,9 @@ public class Repository<T> : IRepository<T> where T : class, new()
     private readonly SQLiteConnection? database;
     public Repository()
     {
-        ManageSQLite SQL = new ManageSQLite();
-        databaseAsync = SQL.DatabaseAsync;
-        database = SQL.Database;
+        ManageSQLite manageSQLite = new ManageSQLite();
+        databaseAsync = manageSQLite.DatabaseAsync;
+        database = manageSQLite.Database;
     }
 
     /// <inheritdoc/>
@@ -29,19 +29,17 @@ public class Repository<T> : IRepository<T> where T : class, new()
     /// <inheritdoc/>
     public List<T> Get<TValue>(Expression<Func<T, bool>> predicate = null, Expression<Func<T, TValue>> orderBy = null)
     {
+        TableQuery<T> query = database.Table<T>();
+        if (predicate != null)
         {
-            TableQuery<T> query = database.Table<T>();
-            if (predicate != null)
-            {
-                query = query.Where(predicate);
-            }
-            if (orderBy != null)
-            {
-                query = query.OrderBy(orderBy);
-            }
-
-            return query.ToList();
+            query = query.Where(predicate);
         }
+        if (orderBy != null)
+        {
+            query = query.OrderBy(orderBy);
+        }
+
+        return query.ToList();
     }
 
     /// <inheritdoc/>
@@ -74,9 +72,9 @@ public class Repository<T> : IRepository<T> where T : class, new()
     }
 
     /// <inheritdoc/>
-    public int InsertAll(List<T> enyities)
+    public int InsertAll(List<T> entities)
     {
-            return database.InsertAll(enyities);
+            return database.InsertAll(entities);
     }
 
     /// <inheritdoc/>
@@ -100,10 +98,7 @@ public class Repository<T> : IRepository<T> where T : class, new()
     /// <inheritdoc/>
     public int Count()
     {
-        {
-            TableQuery<T> query = database.Table<T>();
-            return query.Count();
-        }
+        return database.Table<T>().Count();
     }
 
    
@@ -116,19 +111,17 @@ public class Repository<T> : IRepository<T> where T : class, new()
     /// <inheritdoc/>
     public async Task<List<T>> GetAsync<TValue>(Expression<Func<T, bool>> predicate = null, Expression<Func<T, TValue>> orderBy = null)
     {
+        AsyncTableQuery<T> query = databaseAsync.Table<T>();
+        if (predicate != null)
         {
-            AsyncTableQuery<T> query = databaseAsync.Table<T>();
-            if (predicate != null)
-            {
-                query = query.Where(predicate);
-            }
-            if (orderBy != null)
-            {
-                query = query.OrderBy(orderBy);
-            }
-
-            return await query.ToListAsync();
+            query = query.Where(predicate);
         }
+        if (orderBy != null)
+        {
+            query = query.OrderBy(orderBy);
+        }
+
+        return await query.ToListAsync();
     }
 
     /// <inheritdoc/>
@@ -175,10 +168,7 @@ public class Repository<T> : IRepository<T> where T : class, new()
     /// <inheritdoc/>
     public async Task<int> CountAsync()
     {
-        {
-            AsyncTableQuery<T> query = databaseAsync.Table<T>();
-            return await query.CountAsync();
-        }
+        return await databaseAsync.Table<T>().CountAsync();
     }
 
 }

@@ -24,15 +24,11 @@ namespace Repositories
 			return res.FirstOrDefault();
 		}
 
-		public string GetMaxPal(int TeminalNumber)
+		public string GetMaxPal(int terminalNumber)
 		{
-			string result;
+			string sql = $@"SELECT MAX(PALETTE) MaxPal FROM (SELECT PALETTE FROM GSMVT WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{terminalNumber}' UNION SELECT PALETTE FROM GCLG_PALETTE WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{terminalNumber}' UNION SELECT MAXPAL FROM GPTERMINAUX WHERE LEN(MAXPAL)=10 AND LEFT(MAXPAL,1)='{terminalNumber}') R";
 
-			string sql = $@"SELECT MAX(PALETTE) MaxPal FROM (SELECT PALETTE FROM GSMVT WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT PALETTE FROM GCLG_PALETTE WHERE LEN(PALETTE)=10 AND LEFT(PALETTE,1)='{TeminalNumber}' UNION SELECT MAXPAL FROM GPTERMINAUX WHERE LEN(MAXPAL)=10 AND LEFT(MAXPAL,1)='{TeminalNumber}') R";
-
-			result = _dataLink.ReadUniqueData(sql, false, true).MaxPal;
-
-			return result;
+			return _dataLink.ReadUniqueData(sql, false, true).MaxPal;
 		}
 
 		public bool UpdateNumberPalette(string numberPalette)

@@ -92,7 +92,7 @@ namespace Repositories
 
 			if (DataLink.TestConnectivity(true))
 			{
-				return _dataLink.ReadTable(sql); ;
+				return _dataLink.ReadTable(sql);
 			}
 
 			return GetTickingByBadgeSQLite(value);
